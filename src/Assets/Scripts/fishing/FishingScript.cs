@@ -496,7 +496,7 @@ public class FishingScript : MonoBehaviour
         eventData.Add("Release", nbrFish);
         Analytics.CustomEvent(eventCat, eventData);
 
-        int tutorialFish = PlayerPrefs.GetInt("tutorialFish", 1);
+        PlayerPrefs.SetInt("tutorialFish", 1);
         tutorial = false;
         experienceScript.AddExperience(valueFishs * 2);
         pandaStats.myMood += (nbrFish * 800);
@@ -509,7 +509,7 @@ public class FishingScript : MonoBehaviour
     {
         if (valueFishs == 0) return;
 
-        int tutorialFish = PlayerPrefs.GetInt("tutorialFish", 1);
+        PlayerPrefs.SetInt("tutorialFish", 1);
         tutorial = false;
         
         string eventCat = "Fish";

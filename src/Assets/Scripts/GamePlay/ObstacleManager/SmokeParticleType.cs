@@ -1,0 +1,4 @@
+public enum SmokeParticleType
+{
+	Classic, Pillar, Ark
+}

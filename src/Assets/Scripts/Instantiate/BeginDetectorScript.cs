@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BeginDetectorScript : MonoBehaviour
+{
+	public string sequenceName;
+}

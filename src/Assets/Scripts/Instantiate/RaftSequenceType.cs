@@ -1,0 +1,4 @@
+public enum RaftSequenceType
+{
+	Normal, Bonus, Hardcore, Tutorial, Transition
+}

@@ -1,0 +1,111 @@
+using UnityEngine;
+
+public class PlayerManager : MonoBehaviour
+{
+	private static PlayerManager instance;
+	public float throwDistance = 1f;
+	public float invincibilityTime = 3f;
+	private AfterDeathBehavior monkey;
+	private Vector3 monkeyPosition;
+	private bool dead;
+	private int deaths;
+	private float invincibleUntil;
+
+	void Awake ()
+	{
+		monkey = GetComponentInChildren<AfterDeathBehavior>();
+		monkeyPosition = monkey.transform.localPosition;
+	}
+
+	public bool IsPlayerDead ()
+	{
+		return dead;
+	}
+
+	public bool isPlayerFirstDeath ()
+	{
+		return deaths == 1;
+	}
+
+	public bool IsPlayerInvincible ()
+	{
+		return Time.time < invincibleUntil;
+	}
+
+	public void ThrowPlayerOnASide (float xSens)
+	{
+		transform.position = new Vector3(transform.position.x + xSens * throwDistance, transform.position.y, transform.position.z);
+		AnimationManager.GetInstance().LoseBalance(xSens > 0);
+	}
+
+	public void PlayerTouched (bool shakeCamera, bool isLeft)
+	{
+		SoundManager.GetInstance().PlayHitSound();
+		if(shakeCamera)
+		{
+			CameraShake.GetInstance().StartShaking();
+		}
+		AnimationManager.GetInstance().LoseBalance(isLeft);
+	}
+
+	//The monkey is thrown off the raft: AfterDeathBehavior does the rest
+	public void KillThePlayer ()
+	{
+		if(Die())
+		{
+			AnimationManager.GetInstance().Die();
+			monkey.enabled = true;
+		}
+	}
+
+	public void DrownThePlayer ()
+	{
+		if(!Die())
+		{
+			return;
+		}
+		AnimationManager.GetInstance().Fall();
+		SoundManager.GetInstance().PlayFallingSound();
+		gameObject.SetActive(false);
+		if(isPlayerFirstDeath())
+		{
+			RaftRevivalManager.GetInstance().CountDown();
+		}
+		else
+		{
+			GameManager.GetInstance().EndGame();
+		}
+	}
+
+	//A dead player can't die again
+	bool Die ()
+	{
+		if(dead)
+		{
+			return false;
+		}
+		dead = true;
+		deaths++;
+		return true;
+	}
+
+	public void RevivePlayer ()
+	{
+		dead = false;
+		monkey.ResetMonkey();
+		monkey.transform.SetParent(transform);
+		monkey.transform.localPosition = monkeyPosition;
+		AnimationManager.GetInstance().RevivePlayer();
+		SoundManager.GetInstance().PlayRevive();
+		invincibleUntil = Time.time + invincibilityTime;
+	}
+
+	public static PlayerManager GetInstance ()
+	{
+		if(instance == null)
+		{
+			instance = GameObject.Find("Raft").GetComponent<PlayerManager>();
+		}
+		return instance;
+	}
+}

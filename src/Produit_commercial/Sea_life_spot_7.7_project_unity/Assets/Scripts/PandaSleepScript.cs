@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PandaSleepScript : MonoBehaviour
+{
+	public static bool sleep;
+}

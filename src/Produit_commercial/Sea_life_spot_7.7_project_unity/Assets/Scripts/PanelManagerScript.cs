@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PanelManagerScript : MonoBehaviour
+{
+	public static bool isOpen;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TutorialScript : MonoBehaviour
+{
+	public static bool isActive;
+}
