@@ -130,7 +130,7 @@ public static class Host
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
 			foreach (FieldInfo f in type.GetFields(flags).Where(f => f.DeclaringType.IsSubclassOf(typeof(Component))))
 				values.Add(f.Name + "=" + Format(f.GetValue(c)));
-			foreach (PropertyInfo p in type.GetProperties(flags).Where(p => p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(Object) && p.GetIndexParameters().Length == 0 && p.CanRead))
+			foreach (PropertyInfo p in type.GetProperties(flags).Where(p => p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object) && p.GetIndexParameters().Length == 0 && p.CanRead))
 				values.Add(p.Name + "=" + Format(p.GetValue(c)));
 			foreach (MethodInfo m in type.GetMethods(flags).Where(m => (m.Name.StartsWith("Get") || m.Name.StartsWith("Is") || m.Name.StartsWith("is")) && m.GetParameters().Length == 0 && !m.IsGenericMethod && (m.ReturnType.IsValueType || m.ReturnType == typeof(string)) && m.ReturnType != typeof(void)))
 				values.Add(m.Name + "()=" + Format(m.Invoke(c, null)));
@@ -140,9 +140,9 @@ public static class Host
 
 	private static string Format(object value)
 	{
-		if (value == null || (value is Object o && !o))
+		if (value == null || (value is UnityEngine.Object o && !o))
 			return "null";
-		if (value is Object named)
+		if (value is UnityEngine.Object named)
 			return named.name;
 		if (value is Vector3 v)
 			return "(" + v.x.ToString("0.##", CultureInfo.InvariantCulture) + ", " + v.y.ToString("0.##", CultureInfo.InvariantCulture) + ", " + v.z.ToString("0.##", CultureInfo.InvariantCulture) + ")";

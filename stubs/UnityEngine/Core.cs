@@ -362,7 +362,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			System.Reflection.MethodInfo method = Engine.Method(GetType(), methodName);
+			System.Reflection.MethodInfo method = Engine.Method(GetType(), methodName, value == null ? Type.EmptyTypes : new[] { value.GetType() });
 			object[] args = method.GetParameters().Length == 0 ? null : new object[] { value };
 			return Begin((IEnumerator)method.Invoke(this, args), methodName, false);
 		}

@@ -70,7 +70,7 @@ public class RainManager : MonoBehaviour
     private IEnumerator LightOn()
     {
         RainManager rainManager = this;
-        while (rainManager.sceneLight[0].intensity < 0.600000023841858 && rainManager.sceneLight[0].intensity < 0.709999978542328)
+        while (rainManager.sceneLight[0].intensity < 0.6f && rainManager.sceneLight[0].intensity < 0.709999978542328)
         {
             float possibleValue = rainManager.sceneLight[0].intensity + 0.02f;
             rainManager.sceneLight[0].intensity = Mathf.Clamp(possibleValue, 0.2f, 0.6f);
