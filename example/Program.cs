@@ -15,6 +15,7 @@ public static class Host
 		RegisterScenes();
 		SceneManager.LoadScene("home");
 		Engine.Frame();
+		Engine.Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 			Command(line);
@@ -132,7 +133,7 @@ public static class Host
 				values.Add(f.Name + "=" + Format(f.GetValue(c)));
 			foreach (PropertyInfo p in type.GetProperties(flags).Where(p => p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object) && p.GetIndexParameters().Length == 0 && p.CanRead))
 				values.Add(p.Name + "=" + Format(p.GetValue(c)));
-			foreach (MethodInfo m in type.GetMethods(flags).Where(m => (m.Name.StartsWith("Get") || m.Name.StartsWith("Is") || m.Name.StartsWith("is")) && m.GetParameters().Length == 0 && !m.IsGenericMethod && (m.ReturnType.IsValueType || m.ReturnType == typeof(string)) && m.ReturnType != typeof(void)))
+			foreach (MethodInfo m in type.GetMethods(flags).Where(m => (m.Name.StartsWith("Get") || m.Name.StartsWith("Is") || m.Name.StartsWith("is")) && m.GetParameters().Length == 0 && !m.IsGenericMethod && (m.ReturnType.IsValueType || m.ReturnType == typeof(string)) && m.DeclaringType.IsSubclassOf(typeof(Component))))
 				values.Add(m.Name + "()=" + Format(m.Invoke(c, null)));
 			Console.WriteLine("  " + type.Name + ": " + string.Join(", ", values));
 		}

@@ -33,6 +33,22 @@ public static class Game
 		Engine.Frame();
 	}
 
+	public static string Printed(System.Action act)
+	{
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		System.Console.SetOut(output);
+		try
+		{
+			act();
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
 	public static T Get<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();

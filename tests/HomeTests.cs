@@ -22,22 +22,6 @@ public class HomeTests
 
 	private static GameObject Obj(string name) => Engine.Objects.First(o => o.name == name);
 
-	private static string Printed(Action act)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try
-		{
-			act();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
-	}
-
 	// The fishing room opened from the launcher, its help closed
 	private static FishingScript Fish()
 	{
@@ -87,7 +71,7 @@ public class HomeTests
 		Game.Load("home");
 		Rooms.ChangeRoom(4);
 		int before = PlayerPrefs.GetInt(stock, food == "carrot" ? 1 : 0);
-		string printed = Printed(() => Host.Command("tap " + food));
+		string printed = Game.Printed(() => Host.Command("tap " + food));
 		Assert.Equal(100 - price, Settings.MyGold);
 		Assert.Equal(before + 1, PlayerPrefs.GetInt(stock));
 		Assert.Contains("sound " + sound, printed);
@@ -103,7 +87,7 @@ public class HomeTests
 		PlayerPrefs.SetInt("soundEffect", 0);
 		Rooms.ChangeRoom(4);
 		Settings.MyGold = 6;
-		Assert.DoesNotContain("sound", Printed(() => Host.Command("tap icecream")));
+		Assert.DoesNotContain("sound", Game.Printed(() => Host.Command("tap icecream")));
 		Assert.Equal(1, PlayerPrefs.GetInt("iceCream"));
 		Host.Command("tap icecream");
 		Assert.Equal(0, Settings.MyGold);
@@ -183,7 +167,7 @@ public class HomeTests
 		Host.Command("tap freediamond");
 		Assert.True(ads.panel.activeSelf);
 		Assert.Equal(Money.marketPos, Money.transform.position);
-		Assert.Contains("ad rewardedVideo", Printed(ads.ShowRewardedAd));
+		Assert.Contains("ad rewardedVideo", Game.Printed(ads.ShowRewardedAd));
 		Assert.Equal(12, Settings.MyDiamond);
 		Assert.False(ads.panel.activeSelf);
 		Assert.Equal(Money.normalPos, Money.transform.position);
@@ -272,7 +256,7 @@ public class HomeTests
 	{
 		Game.Load("home");
 		FishingScript fishing = Fish();
-		Assert.Contains("sound clip44", Printed(() => Host.Command("tap water")));
+		Assert.Contains("sound clip44", Game.Printed(() => Host.Command("tap water")));
 		Assert.True(fishing.plug.gameObject.activeSelf);
 		Assert.Equal(new[] { 9762, 9740, 9800 }, new[] { Stats.mySleep, Stats.myFood, Stats.myClean });
 		Engine.Run(0.6f);
@@ -453,7 +437,7 @@ public class HomeTests
 		Game.Load("home");
 		Engine.Frame();
 		Assert.True(GooglePlayServiceScript.isConnected);
-		string printed = Printed(() =>
+		string printed = Game.Printed(() =>
 		{
 			GooglePlayServiceScript.valid_achievement(GooglePlayServiceScript.achievements.happy);
 			GooglePlayServiceScript.valid_achievement(GooglePlayServiceScript.achievements.happy);
@@ -482,7 +466,7 @@ public class HomeTests
 		}
 		Assert.False(GooglePlayServiceScript.isConnected);
 		Assert.Equal(1, PlayerPrefs.GetInt("acceptConnectGPS"));
-		Assert.Equal("", Printed(() => GooglePlayServiceScript.valid_achievement(GooglePlayServiceScript.achievements.food)));
+		Assert.Equal("", Game.Printed(() => GooglePlayServiceScript.valid_achievement(GooglePlayServiceScript.achievements.food)));
 		Game.Get<GooglePlayServiceScript>("GooglePlay").SettingsConnect();
 		Assert.True(GooglePlayServiceScript.isConnected);
 	}
@@ -491,10 +475,10 @@ public class HomeTests
 	public void AnalyticsSessionStartsWithTheLevelEventAndStopsWhenTheObjectGoes()
 	{
 		Game.Load("home");
-		string started = Printed(Engine.Frame);
+		string started = Game.Printed(Engine.Frame);
 		Assert.Contains("analytics session start", started);
 		Assert.Contains("analytics event Achievement/Level/1/1", started);
-		string stopped = Printed(() =>
+		string stopped = Game.Printed(() =>
 		{
 			UnityEngine.Object.Destroy(GameObject.Find("GoogleAnalytics"));
 			Engine.Frame();

@@ -14,22 +14,6 @@ public class RaftTests
 	private static GameManager Manager => GameManager.GetInstance();
 	private static Transform Monkey => Engine.Objects.First(o => o.name == "Animal").transform;
 
-	private static string Printed(Action act)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try
-		{
-			act();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
-	}
-
 	// A pool object placed at x, dz ahead of the raft
 	private static GameObject Place(PoolObjectType type, float x, float dz)
 	{
@@ -192,7 +176,7 @@ public class RaftTests
 		Load();
 		Animator animal = Monkey.GetComponent<Animator>();
 		GameObject mine = Place(Mine, 0, 0);
-		string printed = Printed(Engine.Frame);
+		string printed = Game.Printed(Engine.Frame);
 		Assert.Contains("sound hitSound", printed);
 		Assert.Contains("sound explosionSound", printed);
 		Assert.True(mine.transform.FindChild("Explosion").gameObject.activeSelf);
@@ -212,7 +196,7 @@ public class RaftTests
 	{
 		Load();
 		GameObject barrel = Place(Barrel, 0.4f, 0);
-		Assert.Contains("sound explosionSound", Printed(Engine.Frame));
+		Assert.Contains("sound explosionSound", Game.Printed(Engine.Frame));
 		Assert.Equal(-1, Player.transform.position.x);
 		Assert.True(Monkey.GetComponent<Animator>().GetBool("isTouchedRight"));
 		Assert.True(barrel.transform.FindChild("Explosion").gameObject.activeSelf);
@@ -227,7 +211,7 @@ public class RaftTests
 		GameObject vortex = Place(Vortex, 0.5f, 1.5f);
 		Engine.Run(0.1f);
 		Assert.True(Player.transform.position.x > 0);
-		string printed = Printed(() => Engine.Run(0.5f));
+		string printed = Game.Printed(() => Engine.Run(0.5f));
 		Assert.Contains("sound fallingSound", printed);
 		Assert.False(Player.gameObject.activeSelf);
 		Assert.True(GameObject.Find("RevivalScreen").activeSelf);
@@ -239,14 +223,14 @@ public class RaftTests
 	{
 		Load();
 		GameObject pillar = Place(Pillar, 0, 0);
-		Assert.Contains("sound hitSound", Printed(Engine.Frame));
+		Assert.Contains("sound hitSound", Game.Printed(Engine.Frame));
 		Assert.True(Player.IsPlayerDead());
 		Assert.True(Monkey.GetComponent<AfterDeathBehavior>().enabled);
 		Assert.True(Monkey.GetComponent<Animator>().GetBool("isDead"));
 		Assert.NotEqual(0, Camera.main.transform.position.x);
 		Assert.Equal(pillar, ObstacleManager.GetInstance().objectHurtBeforeDeath);
 		Place(BigRock, 0, 0.2f);
-		Assert.DoesNotContain("hitSound", Printed(Engine.Frame));
+		Assert.DoesNotContain("hitSound", Game.Printed(Engine.Frame));
 	}
 
 	[Theory]
@@ -303,7 +287,7 @@ public class RaftTests
 		Engine.Run(1);
 		UnityEngine.UI.Slider slider = screen.GetComponentInChildren<UnityEngine.UI.Slider>();
 		Assert.InRange(slider.value, 3.5f, 4.5f);
-		string printed = Printed(RaftRevivalManager.GetInstance().ShowRewardedAd);
+		string printed = Game.Printed(RaftRevivalManager.GetInstance().ShowRewardedAd);
 		Assert.Contains("ad rewardedVideo", printed);
 		Assert.Contains("sound revive", printed);
 		Assert.False(Player.IsPlayerDead());
@@ -344,7 +328,7 @@ public class RaftTests
 		Engine.adResult = result;
 		try
 		{
-			Assert.Contains("sound gameOverSound", Printed(RaftRevivalManager.GetInstance().ShowRewardedAd));
+			Assert.Contains("sound gameOverSound", Game.Printed(RaftRevivalManager.GetInstance().ShowRewardedAd));
 		}
 		finally
 		{
@@ -362,7 +346,7 @@ public class RaftTests
 		Place(Pillar, 0, 0);
 		Engine.Run(6.4f);
 		Assert.False(Manager.IsGameOver());
-		Assert.Contains("sound gameOverSound", Printed(() => Engine.Run(0.2f)));
+		Assert.Contains("sound gameOverSound", Game.Printed(() => Engine.Run(0.2f)));
 		Assert.False(Manager.GetComponent<SoundManager>().backgroundMusic.isPlaying);
 		Assert.True(Manager.gameOverScreen.activeSelf);
 		float z = Player.transform.position.z;
@@ -435,11 +419,11 @@ public class RaftTests
 	{
 		Game.Load("raft");
 		PlayerPrefs.SetInt("music", 0);
-		Assert.DoesNotContain("sound music", Printed(Engine.Frame));
+		Assert.DoesNotContain("sound music", Game.Printed(Engine.Frame));
 		SoundManager sound = SoundManager.GetInstance();
-		Assert.Equal("sound afterRamp", Printed(sound.PlayAfterRamp).Trim());
+		Assert.Equal("sound afterRamp", Game.Printed(sound.PlayAfterRamp).Trim());
 		PlayerPrefs.SetInt("soundEffect", 0);
-		Assert.Equal("", Printed(sound.PlayAfterRamp));
+		Assert.Equal("", Game.Printed(sound.PlayAfterRamp));
 		sound.PlayDodgeSound();
 		Assert.True(sound.IsDodgeSoundPlaying());
 	}
