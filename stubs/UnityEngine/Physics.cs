@@ -162,30 +162,18 @@ namespace UnityEngine
 
 		private static List<BoxCollider> ActiveBoxes()
 		{
-			List<BoxCollider> boxes = new List<BoxCollider>();
-			foreach (GameObject go in Engine.objects)
-			{
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.components)
-				{
-					if (c is BoxCollider box && box.enabled)
-						boxes.Add(box);
-				}
-			}
-			return boxes;
+			return Engine.ActiveComponents<BoxCollider>().FindAll(box => box.enabled);
 		}
 
 		internal static void Step()
 		{
-			foreach (GameObject go in Engine.objects.ToArray())
+			foreach (Rigidbody body in Engine.ActiveComponents<Rigidbody>())
 			{
-				Rigidbody body = go.activeInHierarchy ? go.GetComponent<Rigidbody>() : null;
-				if (body == null || body.isKinematic)
+				if (body.isKinematic)
 					continue;
 				if (body.useGravity)
 					body.velocity += gravity * Time.deltaTime;
-				go.transform.position += body.velocity * Time.deltaTime;
+				body.transform.position += body.velocity * Time.deltaTime;
 			}
 			List<BoxCollider> boxes = ActiveBoxes();
 			Vector3[] mins = new Vector3[boxes.Count], maxs = new Vector3[boxes.Count];
