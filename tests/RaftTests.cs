@@ -216,6 +216,9 @@ public class RaftTests
 		Assert.False(Player.gameObject.activeSelf);
 		Assert.True(GameObject.Find("RevivalScreen").activeSelf);
 		Assert.Equal(vortex, ObstacleManager.GetInstance().objectHurtBeforeDeath);
+		Engine.Run(2);
+		RaftRevivalManager.GetInstance().ShowRewardedAd();
+		Assert.Equal(6, Player.transform.position.z - Camera.main.transform.position.z, 3);
 	}
 
 	[Fact]

@@ -10,11 +10,17 @@ public class PlayerManager : MonoBehaviour
 	private bool dead;
 	private int deaths;
 	private float invincibleUntil;
+	private float cameraDistance;
 
 	void Awake ()
 	{
 		monkey = GetComponentInChildren<AfterDeathBehavior>();
 		monkeyPosition = monkey.transform.localPosition;
+	}
+
+	void Start ()
+	{
+		cameraDistance = transform.position.z - Camera.main.transform.position.z;
 	}
 
 	public bool IsPlayerDead ()
@@ -92,6 +98,7 @@ public class PlayerManager : MonoBehaviour
 	public void RevivePlayer ()
 	{
 		dead = false;
+		transform.position = new Vector3(transform.position.x, transform.position.y, Camera.main.transform.position.z + cameraDistance);
 		monkey.ResetMonkey();
 		monkey.transform.SetParent(transform);
 		monkey.transform.localPosition = monkeyPosition;
