@@ -78,6 +78,9 @@ public static class Host
 			case "show":
 				Show(target);
 				break;
+			case "ad":
+				Engine.adResult = Enum.Parse<UnityEngine.Advertisements.ShowResult>(words[1]);
+				break;
 			case "list":
 				foreach (IGrouping<string, GameObject> group in Engine.Objects.Where(o => o.transform.parent == null && o.activeInHierarchy).GroupBy(o => o.name))
 					Console.WriteLine(group.Key + (group.Count() > 1 ? " x" + group.Count() : ""));
@@ -95,7 +98,9 @@ public static class Host
 
 	private static void Button(GameObject target, string methodName, string arg)
 	{
-		foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+		string scriptName = methodName.Contains('.') ? methodName.Split('.')[0] : null;
+		methodName = methodName.Split('.').Last();
+		foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>().Where(s => scriptName == null || s.GetType().Name == scriptName))
 		{
 			MethodInfo method = script.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1));
 			if (method == null)
@@ -103,7 +108,9 @@ public static class Host
 			object[] args = arg == null ? null : new object[] { Convert(arg, method.GetParameters()[0].ParameterType) };
 			try
 			{
-				method.Invoke(script, args);
+				object result = method.Invoke(script, args);
+				if (method.ReturnType != typeof(void))
+					Console.WriteLine(methodName + " returned " + Format(result));
 			}
 			catch (TargetInvocationException e)
 			{
@@ -121,7 +128,7 @@ public static class Host
 
 	private static void Show(GameObject target)
 	{
-		Console.WriteLine(target.name + (target.activeInHierarchy ? " active" : " inactive") + " at " + Format(target.transform.position));
+		Console.WriteLine(target.name + (target.activeInHierarchy ? " active" : " inactive") + " at " + Format(target.transform.position) + " turned " + Format(target.transform.eulerAngles));
 		foreach (Component c in target.GetComponents<Component>())
 		{
 			if (c is Transform)
