@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,7 +21,9 @@ public static class HomeScene
 		SoundsScript sounds = Add<SoundsScript>("Sounds", null);
 		sounds.gameObject.AddComponent<AudioSource>();
 		sounds.clips = Enumerable.Range(0, 83).Select(i => new AudioClip { name = "clip" + i }).ToArray();
-		Add<LanguageScript>("Language", null).de_xml = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "de.xml")));
+		LanguageScript language = Add<LanguageScript>("Language", null);
+		foreach (FieldInfo field in typeof(LanguageScript).GetFields().Where(f => f.FieldType == typeof(TextAsset)))
+			field.SetValue(language, new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, field.Name.Replace("_xml", ".xml")))));
 		Transform labels = Obj("Labels", null).transform;
 		foreach (int reference in new[] { 0, 1, 43, 44, 61, 113 })
 		{
