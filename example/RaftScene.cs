@@ -38,7 +38,9 @@ public static class RaftScene
 		GameObject animal = Box("Animal", raft, new Vector3(0, 0.5f, 0), Vector3.one, "Untagged", typeof(Animator), typeof(AfterDeathBehavior));
 		Child("Splash", animal, Vector3.zero, typeof(ParticleSystem));
 		Child("RaftObject", raft, Vector3.zero, typeof(Animator));
-		Box("Magnet", raft, new Vector3(0, 0, 3), new Vector3(8, 2, 10), "Magnet").SetActive(false);
+		GameObject magnet = Box("Magnet", raft, new Vector3(0, 0, 3), new Vector3(8, 2, 10), "Magnet");
+		magnet.SetActive(false);
+		raft.GetComponent<PlayerManager>().magnet = magnet;
 		Box("Deactivator", raft, new Vector3(0, 0, -4), new Vector3(40, 10, 1), "Untagged", typeof(Deactivator));
 		new GameObject("Animator", typeof(AnimationManager));
 		Child("Main Camera", null, new Vector3(0, 4, -6), typeof(Camera), typeof(ForwardMovement), typeof(PositionReseter), typeof(CameraShake)).tag = "MainCamera";
@@ -75,8 +77,10 @@ public static class RaftScene
 		RaftParticlesPoolManager particles = spawner.GetComponent<RaftParticlesPoolManager>();
 		foreach (string kind in new[] { "ClassicSmoke", "PillarSmoke", "ArkSmoke", "PickUp" })
 		{
-			Set(particles, "number" + kind + "Particles", 3);
-			Set(particles, char.ToLower(kind[0]) + kind.Substring(1) + "ParticlesPrefab", Child(kind + "Particles", prefabs.gameObject, Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>());
+			ParticleSystem particle = Child(kind + "Particles", prefabs.gameObject, Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			particle.loop = false;
+			Set(particles, "number" + kind + "Particles", 10);
+			Set(particles, char.ToLower(kind[0]) + kind.Substring(1) + "ParticlesPrefab", particle);
 		}
 		PoolManager pool = spawner.GetComponent<PoolManager>();
 		foreach (PoolObjectType type in Enum.GetValues<PoolObjectType>())
@@ -149,7 +153,10 @@ public static class RaftScene
 		Vector3 size = line ? new Vector3(20, 2, 0.2f) : type == Vortex ? new Vector3(3, 1, 3) : Vector3.one;
 		GameObject prefab = Box(type.ToString(), prefabs.gameObject, Vector3.zero, size, bonus || line ? "Bonus" : "Obstacle", typeof(PositionReseter));
 		if (bonus)
+		{
 			prefab.AddComponent<MagnetBonusAttraction>();
+			prefab.AddComponent<ObstacleBehavior>();
+		}
 		if (type is LittleRock or MediumRock or BigRock or Trunk or RotatingTrunk or MovingTrunk or Pillar or Shark or Ramp)
 		{
 			ObstacleBehavior obstacle = prefab.AddComponent<ObstacleBehavior>();

@@ -158,16 +158,20 @@ public class RaftTests
 	}
 
 	[Fact]
-	public void BonusTouchingTheMagnetFliesToTheRaftFasterThanTheRiver()
+	public void MagnetBonusIsTakenOnceAndDrawsTheBonusesBesideItForItsTime()
 	{
 		Load();
-		Transform diamond = Place(Diamond, 3, 8).transform;
-		Vector3 start = diamond.position;
-		Engine.Run(0.2f);
-		Assert.Equal(start, diamond.position);
-		Player.transform.FindChild("Magnet").gameObject.SetActive(true);
-		Engine.Run(0.5f);
-		Assert.True(Vector3.Distance(diamond.position, Player.transform.position) < 0.5f);
+		GameObject magnet = Place(Magnet, 0, 1);
+		GameObject diamond = Place(Diamond, 2, 1);
+		string printed = Game.Printed(() => Engine.Run(0.5f));
+		Assert.Contains("sound aimant", printed);
+		Assert.Contains("sound pickItemSound", printed);
+		Assert.False(magnet.activeSelf);
+		Assert.False(diamond.activeSelf);
+		Assert.Equal("", Game.Printed(() => Player.OnTriggerEnter(magnet.GetComponent<BoxCollider>())));
+		Assert.True(Player.magnet.activeSelf);
+		Engine.Run(Player.magnetTime);
+		Assert.False(Player.magnet.activeSelf);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class PlayerManager : MonoBehaviour
@@ -5,6 +6,8 @@ public class PlayerManager : MonoBehaviour
 	private static PlayerManager instance;
 	public float throwDistance = 1f;
 	public float invincibilityTime = 3f;
+	public float magnetTime = 5f;
+	public GameObject magnet;
 	private AfterDeathBehavior monkey;
 	private Vector3 monkeyPosition;
 	private bool dead;
@@ -42,6 +45,38 @@ public class PlayerManager : MonoBehaviour
 	{
 		transform.position = new Vector3(transform.position.x + xSens * throwDistance, transform.position.y, transform.position.z);
 		AnimationManager.GetInstance().LoseBalance(xSens > 0);
+	}
+
+	//A bonus not taken yet is taken: particle, sound, back to the pool; a magnet attracts the others for a while
+	public void OnTriggerEnter (Collider other)
+	{
+		ObstacleBehavior bonus = other.GetComponent<ObstacleBehavior>();
+		if(!other.CompareTag("Bonus") || bonus == null || bonus.HasBonusBeenTaken())
+		{
+			return;
+		}
+		bonus.BonusHasBeenTaken();
+		ParticleSystem particle = RaftParticlesPoolManager.GetInstance().GetPickUpParticle();
+		particle.transform.position = other.transform.position;
+		particle.Play();
+		if(other.name == "Magnet")
+		{
+			SoundManager.GetInstance().PlayAimant();
+			StopCoroutine("Magnetize");
+			StartCoroutine("Magnetize");
+		}
+		else
+		{
+			SoundManager.GetInstance().PlayPickItemSound();
+		}
+		PoolManager.GetInstance().DeactivateObject(other.gameObject);
+	}
+
+	IEnumerator Magnetize ()
+	{
+		magnet.SetActive(true);
+		yield return new WaitForSeconds(magnetTime);
+		magnet.SetActive(false);
 	}
 
 	public void PlayerTouched (bool shakeCamera, bool isLeft)
