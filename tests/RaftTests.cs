@@ -161,8 +161,11 @@ public class RaftTests
 	public void MagnetBonusIsTakenOnceAndDrawsTheBonusesBesideItForItsTime()
 	{
 		Load();
+		GameObject diamond = Place(Diamond, 2, 3);
+		Vector3 start = diamond.transform.position;
+		Engine.Run(0.2f);
+		Assert.Equal(start, diamond.transform.position);
 		GameObject magnet = Place(Magnet, 0, 1);
-		GameObject diamond = Place(Diamond, 2, 1);
 		string printed = Game.Printed(() => Engine.Run(0.5f));
 		Assert.Contains("sound aimant", printed);
 		Assert.Contains("sound pickItemSound", printed);
