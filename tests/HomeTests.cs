@@ -272,9 +272,11 @@ public class HomeTests
 		Game.Load("home");
 		FishingScript fishing = Fish();
 		Stats.mySleep = 300;
+		Host.Command("tap Money");
 		Host.Command("tap water");
 		Assert.True(Tired.activeSelf);
 		Assert.False(fishing.plug.gameObject.activeSelf);
+		Assert.Equal(new[] { 300, 10000, 10000 }, new[] { Stats.mySleep, Stats.myFood, Stats.myClean });
 	}
 
 	[Fact]
@@ -406,8 +408,10 @@ public class HomeTests
 		Vector3 toCamera = (head.cam_transform.position - head.transform.position).normalized;
 		Assert.True(Vector3.Dot(head.transform.forward, toCamera) > 0.99f);
 		head.idle_pos();
-		Engine.Run(1);
-		Assert.True(head.transform.localRotation == Quaternion.identity);
+		Engine.Frame();
+		Assert.True(Vector3.Dot(head.transform.forward, toCamera) > 0.9f);
+		Engine.Run(2);
+		Assert.True(Math.Abs(Quaternion.Dot(head.transform.localRotation, Quaternion.identity)) > 0.999999f);
 	}
 
 	[Theory]

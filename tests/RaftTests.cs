@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -63,6 +64,9 @@ public class RaftTests
 			Assert.DoesNotContain(picked[i], picked.Skip(i - 5).Take(5));
 		GameObject bonus = pool.PickARaftSequence(1);
 		Assert.NotEqual(bonus, pool.PickARaftSequence(1));
+		List<GameObject> two = pool.GetListSequences(1).Take(2).ToList();
+		Queue<int> last = new Queue<int>();
+		Assert.True(Task.Run(() => Enumerable.Range(0, 4).Select(i => pool.PickASpecificSequence(two, last, 2)).ToList()).Wait(5000));
 	}
 
 	[Fact]
@@ -215,6 +219,7 @@ public class RaftTests
 	public void VortexPullsTheRaftAndDrownsItWhenCentred()
 	{
 		Load();
+		Player.OnTriggerEnter(Place(Magnet, 20, 0).GetComponent<BoxCollider>());
 		GameObject vortex = Place(Vortex, 0.5f, 1.5f);
 		Engine.Run(0.1f);
 		Assert.True(Player.transform.position.x > 0);
@@ -226,6 +231,8 @@ public class RaftTests
 		Engine.Run(2);
 		RaftRevivalManager.GetInstance().ShowRewardedAd();
 		Assert.Equal(6, Player.transform.position.z - Camera.main.transform.position.z, 3);
+		Engine.Run(Player.magnetTime);
+		Assert.False(Player.magnet.activeSelf);
 	}
 
 	[Fact]
@@ -450,6 +457,9 @@ public class RaftTests
 		ParticleSystem third = particles.GetPickUpParticle();
 		Assert.Equal(3, new[] { first, second, third }.Distinct().Count());
 		Assert.False(third.isPlaying);
+		for (int i = 2; i < 10; i++)
+			particles.GetPickUpParticle().Play();
+		Assert.True(Task.Run(particles.GetPickUpParticle).Wait(5000));
 	}
 
 	[Fact]

@@ -253,10 +253,12 @@ public class PoolManager : MonoBehaviour
         }
         else
         {
-            while (lastSequencesUsed.Contains(index))
+            int tries = 0;
+            while (lastSequencesUsed.Contains(index) && tries < sequenceList.Count)
             {
                 int num = index == sequenceList.Count - 1 ? 0 : index + 1;
                 index = num;
+                ++tries;
             }
         }
 

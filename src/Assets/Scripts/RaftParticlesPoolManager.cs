@@ -36,10 +36,12 @@ public class RaftParticlesPoolManager : MonoBehaviour
     private ParticleSystem GetSpecificSmokeParticle(List<ParticleSystem> smokeParticlesList)
     {
         int index1 = Random.Range(0, smokeParticlesList.Count);
-        while (smokeParticlesList[index1].isPlaying)
+        int tries = 0;
+        while (smokeParticlesList[index1].isPlaying && tries < smokeParticlesList.Count)
         {
             int num = index1 == smokeParticlesList.Count - 1 ? 0 : index1 + 1;
             index1 = num;
+            ++tries;
         }
         return smokeParticlesList[index1];
     }
@@ -47,10 +49,12 @@ public class RaftParticlesPoolManager : MonoBehaviour
     public ParticleSystem GetPickUpParticle()
     {
         int index1 = Random.Range(0, pickUpParticles.Count);
-        while (pickUpParticles[index1].isPlaying)
+        int tries = 0;
+        while (pickUpParticles[index1].isPlaying && tries < pickUpParticles.Count)
         {
             int num = index1 == pickUpParticles.Count - 1 ? 0 : index1 + 1;
             index1 = num;
+            ++tries;
         }
         return pickUpParticles[index1];
     }

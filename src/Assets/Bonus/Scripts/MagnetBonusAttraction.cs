@@ -79,7 +79,7 @@ public class MagnetBonusAttraction : MonoBehaviour
 	//Changing the attraction speed depending on the game speed
 	public void SpeedChanged(object sender, SpeedChangedEventArgs e)
 	{
-		if(e.newSpeed > attractionSpeed)
+		if(e.newSpeed + 6f > attractionSpeed)
 		{
 			attractionSpeed = e.newSpeed + 6f;
 		}

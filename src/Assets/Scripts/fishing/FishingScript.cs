@@ -131,6 +131,7 @@ public class FishingScript : MonoBehaviour
     {
         gameStart = false;
         nbrFish = 0;
+        for (int i = 0; i < allFishs.Length; i++) allFishs[i] = 0;
         pandaAnim.StopLoop(PandaAnimationScript.animations.fish_tir);
     }
 
@@ -246,7 +247,7 @@ public class FishingScript : MonoBehaviour
         yield return new WaitForSeconds(1f);
         canHitFish = true;
         sliderfishLife.value -= Random.Range(0.02f, 0.12f);
-        if (sliderfishLife.value <= 0.05f)
+        if (canCatch && sliderfishLife.value <= 0.05f)
         {
             canCatch = false;
             StartCoroutine("WinFish");
@@ -295,12 +296,9 @@ public class FishingScript : MonoBehaviour
         playerCatch = false;
         circleMaterial.gameObject.SetActive(true);
 
-        pandaStats.mySleep -= 238;
-        pandaStats.myFood -= 260;
-        pandaStats.myClean -= 200;
         if (Physics.Raycast(ray.origin, ray.direction, out hit, 200f, 1 << 11))
         {
-            if (!plugIn && pandaStats.mySleep < 100)
+            if (!plugIn && pandaStats.mySleep - 238 < 100)
             {
                 tiredScript.ShowPanel();
 
@@ -309,6 +307,9 @@ public class FishingScript : MonoBehaviour
                 return;
             }
 
+            pandaStats.mySleep -= 238;
+            pandaStats.myFood -= 260;
+            pandaStats.myClean -= 200;
             sounds.PlaySound(44, 1f);
             plug.transform.position = hit.point;
 

@@ -26,7 +26,7 @@ public class CameraShake : MonoBehaviour {
 		if(shaking)
 		{
 			shakeTime+=Time.deltaTime;
-			mainCameraTransform.position = new Vector3(Mathf.PingPong(shakeTime/.1f,.5f),
+			mainCameraTransform.position = new Vector3(originalCameraPosition.x + Mathf.PingPong(shakeTime/.1f,.5f),
                 mainCameraTransform.position.y,mainCameraTransform.position.z);
 
 			float distanceFromOriginalPos = Mathf.Abs(mainCameraTransform.position.x - originalCameraPosition.x);

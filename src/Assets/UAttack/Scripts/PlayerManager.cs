@@ -107,6 +107,7 @@ public class PlayerManager : MonoBehaviour
 		}
 		AnimationManager.GetInstance().Fall();
 		SoundManager.GetInstance().PlayFallingSound();
+		magnet.SetActive(false);
 		gameObject.SetActive(false);
 		if(isPlayerFirstDeath())
 		{

@@ -51,6 +51,7 @@ public class LookAtScript : MonoBehaviour
 	public void idle_pos()
 	{
 		active = false;
+		lastRestore = transform.localRotation;
 	}
 
 	public void reset()
