@@ -96,27 +96,23 @@ public class PoolManager : MonoBehaviour
 
     public void InstantiateRaftSequences()
     {
-        foreach (GameObject gameObject in normalSequencesRaftPrefabs)
-            InstantiateSpecificSequence(normalSequencesRaft, gameObject);
-        foreach (GameObject gameObject in bonusSequencesRaftPrefabs)
-            InstantiateSpecificSequence(bonusSequencesRaft, gameObject);
-        foreach (GameObject gameObject in hardcoreSequencesRaftPrefabs)
-            InstantiateSpecificSequence(hardcoreSequencesRaft, gameObject);
-        foreach (GameObject gameObject in tutorialSequencesRaftPrefabs)
-            InstantiateSpecificSequence(tutorialSequencesRaft, gameObject);
-        foreach (GameObject gameObject in normalTransitionSequencesRaftPrefabs)
-            InstantiateSpecificSequence(normalTransitionSequencesRaft, gameObject);
-        foreach (GameObject gameObject in bonusTransitionSequencesRaftPrefabs)
-            InstantiateSpecificSequence(bonusTransitionSequencesRaft, gameObject);
+        foreach (GameObject prefab in normalSequencesRaftPrefabs)
+            InstantiateSpecificSequence(normalSequencesRaft, prefab);
+        foreach (GameObject prefab in bonusSequencesRaftPrefabs)
+            InstantiateSpecificSequence(bonusSequencesRaft, prefab);
+        foreach (GameObject prefab in hardcoreSequencesRaftPrefabs)
+            InstantiateSpecificSequence(hardcoreSequencesRaft, prefab);
+        foreach (GameObject prefab in tutorialSequencesRaftPrefabs)
+            InstantiateSpecificSequence(tutorialSequencesRaft, prefab);
+        foreach (GameObject prefab in normalTransitionSequencesRaftPrefabs)
+            InstantiateSpecificSequence(normalTransitionSequencesRaft, prefab);
+        foreach (GameObject prefab in bonusTransitionSequencesRaftPrefabs)
+            InstantiateSpecificSequence(bonusTransitionSequencesRaft, prefab);
     }
 
     private void InstantiateSpecificSequence(List<GameObject> list, GameObject sequence)
     {
-        GameObject[] gameObjectArray = new GameObject[1];
-        gameObjectArray[0] = sequence;
-        GameObject[] prefab = gameObjectArray;
-        int num = 1;
-        this.InstantiateObject(list, prefab, num);
+        InstantiateObject(list, new GameObject[] { sequence }, 1);
     }
 
     public void InstantiateSpecificObject(PoolObjectType objectType, int quantity)
@@ -211,34 +207,33 @@ public class PoolManager : MonoBehaviour
         int index = 0;
         for (int i = 0; i < quantity; ++i)
         {
-            GameObject source = Instantiate(objectToSpawn[index]);
-            source.name = source.name.Replace("(Clone)", string.Empty);
-            source.SetActive(false);
-            list.Add(source);
-            int num = index + 1;
-            index = num == length ? 0 : num;
+            GameObject pooledObject = Instantiate(objectToSpawn[index]);
+            pooledObject.name = pooledObject.name.Replace("(Clone)", string.Empty);
+            pooledObject.SetActive(false);
+            list.Add(pooledObject);
+            index = index + 1 == length ? 0 : index + 1;
         }
     }
 
     public GameObject PickARaftSequence(int sequenceType)
     {
-        GameObject gameObject = null;
+        GameObject sequence = null;
         switch (sequenceType)
         {
             case 0:
-                gameObject = PickASpecificSequence(normalSequencesRaft, lastNormalSequencesUsed, maxNumberOfLastNormalSequences);
+                sequence = PickASpecificSequence(normalSequencesRaft, lastNormalSequencesUsed, maxNumberOfLastNormalSequences);
                 break;
             case 1:
-                gameObject = PickASpecificSequence(bonusSequencesRaft, lastBonusSequencesUsed, maxNumberOfLastBonusSequences);
+                sequence = PickASpecificSequence(bonusSequencesRaft, lastBonusSequencesUsed, maxNumberOfLastBonusSequences);
                 break;
             case 2:
-                gameObject = PickASpecificSequence(hardcoreSequencesRaft, lastHardcoreSequenceUsed, maxNumberOfLastHardcoreSequences);
+                sequence = PickASpecificSequence(hardcoreSequencesRaft, lastHardcoreSequenceUsed, maxNumberOfLastHardcoreSequences);
                 break;
             case 3:
-                gameObject = PickATransitionSequence();
+                sequence = PickATransitionSequence();
                 break;
         }
-        return gameObject;
+        return sequence;
     }
 
     public GameObject PickASpecificSequence(List<GameObject> sequenceList, Queue<int> lastSequencesUsed, int maxNumberOfLastSequences)
@@ -249,15 +244,14 @@ public class PoolManager : MonoBehaviour
         {
             index = easySequencesIndexes[0];
             easySequencesIndexes.RemoveAt(0);
-            numberSequencesSpawned = numberSequencesSpawned + 1;
+            numberSequencesSpawned++;
         }
         else
         {
             int tries = 0;
             while (lastSequencesUsed.Contains(index) && tries < sequenceList.Count)
             {
-                int num = index == sequenceList.Count - 1 ? 0 : index + 1;
-                index = num;
+                index = index == sequenceList.Count - 1 ? 0 : index + 1;
                 ++tries;
             }
         }
@@ -271,9 +265,7 @@ public class PoolManager : MonoBehaviour
 
     public GameObject PickATransitionSequence()
     {
-        float num = UnityEngine.Random.Range(0.0f, 1f);
-        GameObject gameObject = num >= 0.949999988079071 ? this.bonusTransitionSequencesRaft[UnityEngine.Random.Range(0, this.bonusTransitionSequencesRaft.Count)] : this.normalTransitionSequencesRaft[UnityEngine.Random.Range(0, this.normalTransitionSequencesRaft.Count)];
-        return gameObject;
+        return UnityEngine.Random.Range(0.0f, 1f) >= 0.95f ? bonusTransitionSequencesRaft[UnityEngine.Random.Range(0, bonusTransitionSequencesRaft.Count)] : normalTransitionSequencesRaft[UnityEngine.Random.Range(0, normalTransitionSequencesRaft.Count)];
     }
 
     public GameObject GetRandomBonusFromPool()
@@ -283,9 +275,8 @@ public class PoolManager : MonoBehaviour
 
     public GameObject GetObjectFromPool(PoolObjectType objectType)
     {
-        GameObject gameObject = null;
         if (objectType == PoolObjectType.None)
-            return gameObject;
+            return null;
         switch (objectType)
         {
             case PoolObjectType.LittleRock:
@@ -339,36 +330,35 @@ public class PoolManager : MonoBehaviour
             case PoolObjectType.Bamboo:
                 return this.FindObject(this.bamboos);
             default:
-                return gameObject;
+                return null;
         }
     }
 
     private GameObject FindObject(List<GameObject> list)
     {
-        int index1 = UnityEngine.Random.Range(0, list.Count);
-        int index2 = 0;
-        GameObject gameObject = null;
-        while (index2 < list.Count && gameObject == null)
+        int index = UnityEngine.Random.Range(0, list.Count);
+        int tries = 0;
+        GameObject freeObject = null;
+        while (tries < list.Count && freeObject == null)
         {
-            if (!list[index1].activeSelf)
-                gameObject = list[index1];
-            int num = index1 + 1;
-            index1 = num == list.Count ? 0 : num;
-            ++index2;
+            if (!list[index].activeSelf)
+                freeObject = list[index];
+            index = index + 1 == list.Count ? 0 : index + 1;
+            ++tries;
         }
-        if (gameObject != null)
-            gameObject.SetActive(true);
-        if (gameObject == null)
+        if (freeObject != null)
+            freeObject.SetActive(true);
+        if (freeObject == null)
             UnityEngine.Debug.Log("Va falloir en rajouter : " + list[0].gameObject);
-        return gameObject;
+        return freeObject;
     }
 
-    public void DeactivateObject(GameObject gameObject)
+    public void DeactivateObject(GameObject pooledObject)
     {
-        if (gameObject.transform.parent != null)
-            gameObject.transform.parent.gameObject.SetActive(false);
+        if (pooledObject.transform.parent != null)
+            pooledObject.transform.parent.gameObject.SetActive(false);
         else
-            gameObject.SetActive(false);
+            pooledObject.SetActive(false);
     }
 
     public Vector3 GetPrefabScale(PoolObjectType type)
@@ -424,20 +414,20 @@ public class PoolManager : MonoBehaviour
             case PoolObjectType.Lotus:
                 return this.flowerLotusPrefabs[0].transform.localScale;
             default:
-                return new Vector3(0.0f, 0.0f, 0.0f);
+                return Vector3.zero;
         }
     }
 
     public void Shuffle<T>(IList<T> list)
     {
-        int index1 = list.Count;
-        while (index1 > 1)
+        int index = list.Count;
+        while (index > 1)
         {
-            --index1;
-            int index2 = UnityEngine.Random.Range(0, index1 + 1);
-            T obj = list[index2];
-            list[index2] = list[index1];
-            list[index1] = obj;
+            --index;
+            int randomIndex = UnityEngine.Random.Range(0, index + 1);
+            T obj = list[randomIndex];
+            list[randomIndex] = list[index];
+            list[index] = obj;
         }
     }
 

@@ -17,10 +17,6 @@ public class RaftParticlesPoolManager : MonoBehaviour
     private List<ParticleSystem> arkSmokeParticles = new List<ParticleSystem>();
     private List<ParticleSystem> pickUpParticles = new List<ParticleSystem>();
 
-    public RaftParticlesPoolManager()
-    {
-    }
-
     private void Awake()
     {
         for (int index = 0; index < numberClassicSmokeParticles; ++index)
@@ -35,28 +31,26 @@ public class RaftParticlesPoolManager : MonoBehaviour
 
     private ParticleSystem GetSpecificSmokeParticle(List<ParticleSystem> smokeParticlesList)
     {
-        int index1 = Random.Range(0, smokeParticlesList.Count);
+        int index = Random.Range(0, smokeParticlesList.Count);
         int tries = 0;
-        while (smokeParticlesList[index1].isPlaying && tries < smokeParticlesList.Count)
+        while (smokeParticlesList[index].isPlaying && tries < smokeParticlesList.Count)
         {
-            int num = index1 == smokeParticlesList.Count - 1 ? 0 : index1 + 1;
-            index1 = num;
+            index = index == smokeParticlesList.Count - 1 ? 0 : index + 1;
             ++tries;
         }
-        return smokeParticlesList[index1];
+        return smokeParticlesList[index];
     }
 
     public ParticleSystem GetPickUpParticle()
     {
-        int index1 = Random.Range(0, pickUpParticles.Count);
+        int index = Random.Range(0, pickUpParticles.Count);
         int tries = 0;
-        while (pickUpParticles[index1].isPlaying && tries < pickUpParticles.Count)
+        while (pickUpParticles[index].isPlaying && tries < pickUpParticles.Count)
         {
-            int num = index1 == pickUpParticles.Count - 1 ? 0 : index1 + 1;
-            index1 = num;
+            index = index == pickUpParticles.Count - 1 ? 0 : index + 1;
             ++tries;
         }
-        return pickUpParticles[index1];
+        return pickUpParticles[index];
     }
 
     public static RaftParticlesPoolManager GetInstance()

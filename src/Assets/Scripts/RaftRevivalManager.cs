@@ -35,7 +35,7 @@ public class RaftRevivalManager : MonoBehaviour
             return;
         remainingTime -= Time.deltaTime;
         timeSlider.value = remainingTime;
-        if (remainingTime > 0.0)
+        if (remainingTime > 0f)
             return;
         EndGame();
     }
@@ -54,7 +54,7 @@ public class RaftRevivalManager : MonoBehaviour
         isCountingDown = false;
         UnityEngine.Analytics.Analytics.CustomEvent("Raft", new Dictionary<string, object> { { "Rewarded video", 1 } });
         ShowOptions showOptions = new ShowOptions();
-        showOptions.resultCallback = new System.Action<ShowResult>(HandleShowResult);
+        showOptions.resultCallback = HandleShowResult;
         Advertisement.Show("rewardedVideo", showOptions);
     }
 

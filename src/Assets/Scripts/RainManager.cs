@@ -12,48 +12,42 @@ public class RainManager : MonoBehaviour
     private ParticleSystem rain;
     public List<Light> sceneLight;
 
-    public RainManager()
-    {
-    }
-
     private void Awake()
     {
-        rain = this.GetComponent<ParticleSystem>();
+        rain = GetComponent<ParticleSystem>();
     }
 
     private void Start()
     {
-        this.StartCoroutine(this.AnalyzeWeather());
+        StartCoroutine(AnalyzeWeather());
     }
 
     private IEnumerator AnalyzeWeather()
     {
-        RainManager rainManager = this;
-        float time = Random.Range(rainManager.minTimeBeforeTwoRains, rainManager.maxTimeBeforeTwoRains);
+        float time = Random.Range(minTimeBeforeTwoRains, maxTimeBeforeTwoRains);
         yield return new WaitForSeconds(time);
-        rainManager.StartRain();
-        rainManager.StartCoroutine(rainManager.LightOff());
-        float rainDuration = Random.Range(rainManager.minRainDuration, rainManager.maxRainDuration);
+        StartRain();
+        StartCoroutine(LightOff());
+        float rainDuration = Random.Range(minRainDuration, maxRainDuration);
         yield return new WaitForSeconds(rainDuration);
-        rainManager.StartCoroutine(rainManager.StopRain());
-        rainManager.StartCoroutine(rainManager.LightOn());
-        rainManager.StartCoroutine(rainManager.AnalyzeWeather());
+        StartCoroutine(StopRain());
+        StartCoroutine(LightOn());
+        StartCoroutine(AnalyzeWeather());
     }
 
     private void StartRain()
     {
-        this.rain.loop = true;
-        this.rain.Play();
+        rain.loop = true;
+        rain.Play();
     }
 
     private IEnumerator LightOff()
     {
-        RainManager rainManager = this;
-        while (rainManager.sceneLight[0].intensity > 0.200000002980232 && rainManager.sceneLight[1].intensity > 0.200000002980232)
+        while (sceneLight[0].intensity > 0.200000002980232 && sceneLight[1].intensity > 0.200000002980232)
         {
-            float possibleValue = rainManager.sceneLight[0].intensity - 0.02f;
-            rainManager.sceneLight[0].intensity = Mathf.Clamp(possibleValue, 0.2f, 0.8f);
-            rainManager.sceneLight[1].intensity = rainManager.sceneLight[1].intensity - 0.02f;
+            float possibleValue = sceneLight[0].intensity - 0.02f;
+            sceneLight[0].intensity = Mathf.Clamp(possibleValue, 0.2f, 0.8f);
+            sceneLight[1].intensity = sceneLight[1].intensity - 0.02f;
             yield return new WaitForSeconds(0.005f);
         }
     }
@@ -69,12 +63,11 @@ public class RainManager : MonoBehaviour
 
     private IEnumerator LightOn()
     {
-        RainManager rainManager = this;
-        while (rainManager.sceneLight[0].intensity < 0.6f && rainManager.sceneLight[0].intensity < 0.709999978542328)
+        while (sceneLight[0].intensity < 0.6f && sceneLight[0].intensity < 0.71f)
         {
-            float possibleValue = rainManager.sceneLight[0].intensity + 0.02f;
-            rainManager.sceneLight[0].intensity = Mathf.Clamp(possibleValue, 0.2f, 0.6f);
-            rainManager.sceneLight[1].intensity = rainManager.sceneLight[1].intensity + 0.02f;
+            float possibleValue = sceneLight[0].intensity + 0.02f;
+            sceneLight[0].intensity = Mathf.Clamp(possibleValue, 0.2f, 0.6f);
+            sceneLight[1].intensity = sceneLight[1].intensity + 0.02f;
             yield return new WaitForSeconds(0.005f);
         }
     }
