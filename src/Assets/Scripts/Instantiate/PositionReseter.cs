@@ -9,7 +9,7 @@ public class PositionReseter : MonoBehaviour {
 	void Awake () {
 		GameManager gameManager=GameManager.GetInstance();
 		levelLength=gameManager.GetLevelLength();
-		gameManager.ResetPosition+=new GameManager.ResetPositionHandler(ResetPosition);
+		gameManager.ResetPosition+=ResetPosition;
 		bafm=GetComponent<BackAndForthMovement>();
 		ownTransform=transform;
 	}

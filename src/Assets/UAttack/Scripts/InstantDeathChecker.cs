@@ -27,7 +27,7 @@ public class InstantDeathChecker : MonoBehaviour
 		{
 			ObstacleBehavior obstacleBehaviour = other.GetComponentInParent<ObstacleBehavior>();
 			if(obstacleBehaviour != null && !obstacleBehaviour.destroyable && !playerManager.IsPlayerInvincible() &&
-				!playerManager.IsPlayerDead() && !obstacleBehaviour.destroyable)
+				!playerManager.IsPlayerDead())
 			{
 				soundManager.PlayHitSound();
 				cameraShake.StartShaking();

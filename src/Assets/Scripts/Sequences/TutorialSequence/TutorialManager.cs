@@ -25,7 +25,7 @@ public class TutorialManager : MonoBehaviour {
 		poolManager = PoolManager.GetInstance ();
 		noSequenceSpawned = true;
 
-		fingerRect = finger.GetComponent (typeof(RectTransform)) as RectTransform;
+		fingerRect = finger.GetComponent<RectTransform> ();
 		originalFingerPosition = fingerRect.localPosition;
 	}
 
@@ -125,7 +125,7 @@ public class TutorialManager : MonoBehaviour {
 
 	public static TutorialManager GetInstance ()
 	{
-		if (instance == null && instance==null) {
+		if (instance == null) {
 			instance = GameObject.Find ("GameManager").GetComponent<TutorialManager> ();
 		}
 		return instance;

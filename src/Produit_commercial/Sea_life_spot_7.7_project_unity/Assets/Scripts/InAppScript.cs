@@ -14,7 +14,7 @@ public class InAppScript : MonoBehaviour
 
 	void Awake()
 	{
-		settings = GameObject.Find("GameSettings").GetComponent<GameSettingsScript>() as GameSettingsScript;
+		settings = GameObject.Find("GameSettings").GetComponent<GameSettingsScript>();
 	}
 
 	// Use this for initialization

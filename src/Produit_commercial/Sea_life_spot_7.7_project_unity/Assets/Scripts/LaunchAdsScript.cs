@@ -16,7 +16,7 @@ public class LaunchAdsScript : MonoBehaviour
 
 	void Awake()
 	{
-		settings = GameObject.Find("GameSettings").GetComponent<GameSettingsScript>() as GameSettingsScript;
+		settings = GameObject.Find("GameSettings").GetComponent<GameSettingsScript>();
 	}
 
 	// Use this for initialization
@@ -55,8 +55,7 @@ public class LaunchAdsScript : MonoBehaviour
 			return;
 		}
 
-		string eventName1 = "Ads";
-		Analytics.CustomEvent(eventName1, new System.Collections.Generic.Dictionary<string, object>
+		Analytics.CustomEvent("Ads", new System.Collections.Generic.Dictionary<string, object>
 			{
 				{ "Show panel", 1}
 			});
@@ -83,8 +82,7 @@ public class LaunchAdsScript : MonoBehaviour
 	{
 		if (Advertisement.IsReady("rewardedVideo")) 
 		{
-			string eventName1 = "Ads";
-			Analytics.CustomEvent(eventName1, new System.Collections.Generic.Dictionary<string, object>
+			Analytics.CustomEvent("Ads", new System.Collections.Generic.Dictionary<string, object>
 				{
 					{ "Launch rewarded", 1}
 				});
@@ -122,7 +120,6 @@ public class LaunchAdsScript : MonoBehaviour
 	{	
 		RaycastHit hit = new RaycastHit ();
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-		Vector3 mousePos2D = Vector3.zero;
 		
 		if (Physics.Raycast (ray, out hit, 1000, 1 << 10)) 
 		{
@@ -137,7 +134,6 @@ public class LaunchAdsScript : MonoBehaviour
 	{	
 		RaycastHit hit = new RaycastHit ();
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-		Vector3 mousePos2D = Vector3.zero;
 		
 		if (Physics.Raycast (ray, out hit, 1000, 1 << 10)) 
 		{
