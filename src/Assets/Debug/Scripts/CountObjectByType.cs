@@ -7,18 +7,18 @@ public class CountObjectByType : MonoBehaviour {
 
 
 	public Dictionary<string,int>[] objName;
-	private ObjectPositioner[] t;
+	private ObjectPositioner[] positioners;
 
 
 	public void OnEnable () {
-		t = this.gameObject.GetComponentsInChildren<ObjectPositioner>();
+		positioners = this.gameObject.GetComponentsInChildren<ObjectPositioner>();
 
 	}
 
 
 	public Dictionary<string,int> GetAllObject(int level){
 
-		Dictionary<string,int> dicty = new Dictionary<string, int>();
+		Dictionary<string,int> objectCounts = new Dictionary<string, int>();
 
 
 
@@ -26,17 +26,17 @@ public class CountObjectByType : MonoBehaviour {
 
 		for(int i=0; 27>i;i++){
 
-			dicty.Add(((PoolObjectType)i).ToString(),0);
+			objectCounts.Add(((PoolObjectType)i).ToString(),0);
 
 		}
 
-		for(int i=0; i<t.Length;i++){
+		for(int i=0; i<positioners.Length;i++){
 
 
-			dicty[t[i].objectType[level].ToString()]++;
+			objectCounts[positioners[i].objectType[level].ToString()]++;
 		}
 
-		return dicty;
+		return objectCounts;
 
 
 	}

@@ -5,14 +5,14 @@ public class InstantiateGOBJ : MonoBehaviour
 {
 	//Editor helper that places a copy of the matching prefab under each object positioner of a segment
 
-	private static ObjectPositioner[] t;
+	private static ObjectPositioner[] positioners;
 	public static PoolManager poolManager;
 	public static GameManager gameManager;
 	private static string objName;
 
 	public void OnEnable ()
 	{
-		t = transform.GetComponentsInChildren<ObjectPositioner>();
+		positioners = transform.GetComponentsInChildren<ObjectPositioner>();
 		poolManager = PoolManager.GetInstance();
 		gameManager = GameManager.GetInstance();
 		objName = gameObject.name;
@@ -21,7 +21,7 @@ public class InstantiateGOBJ : MonoBehaviour
 	//Removes the object placed under each positioner
 	public static void DeleteOBJ()
 	{
-		foreach(ObjectPositioner positioner in t)
+		foreach(ObjectPositioner positioner in positioners)
 		{
 			Object.DestroyImmediate(positioner.transform.GetChild(0).gameObject);
 		}
@@ -31,7 +31,7 @@ public class InstantiateGOBJ : MonoBehaviour
 	public static void GOInstantiate()
 	{
 		GameObject newObject = null;
-		foreach(ObjectPositioner positioner in t)
+		foreach(ObjectPositioner positioner in positioners)
 		{
 			switch(positioner.objectType[gameManager.difficultyLevel])
 			{

@@ -75,51 +75,51 @@ public class GooglePlayServiceScript : MonoBehaviour
 		});
 	}
 		
-	public static void valid_achievement(achievements my_a)
+	public static void valid_achievement(achievements achievement)
 	{
 		if (isConnected) 
 		{
-			if (my_a == achievements.happy && PlayerPrefs.GetInt ("happy_ac", 0) == 0) 
+			if (achievement == achievements.happy && PlayerPrefs.GetInt ("happy_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("happy_ac", 1);
 				Report ("ACHIEVEMENT_ID_HAPPY");
 			} 
-			else if (my_a == achievements.food && PlayerPrefs.GetInt ("food_ac", 0) == 0) 
+			else if (achievement == achievements.food && PlayerPrefs.GetInt ("food_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("food_ac", 1);
 				Report ("ACHIEVEMENT_ID_FOOD");
 			} 
-			else if (my_a == achievements.clean && PlayerPrefs.GetInt ("clean_ac", 0) == 0) 
+			else if (achievement == achievements.clean && PlayerPrefs.GetInt ("clean_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("clean_ac", 1);
 				Report ("ACHIEVEMENT_ID_CLEAN");
 			} 
-			else if (my_a == achievements.sleep && PlayerPrefs.GetInt ("sleep_ac", 0) == 0) 
+			else if (achievement == achievements.sleep && PlayerPrefs.GetInt ("sleep_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("sleep_ac", 1);
 				Report ("ACHIEVEMENT_ID_SLEEP");
 			} 
-			else if (my_a == achievements.legendary && PlayerPrefs.GetInt ("legendary_ac", 0) == 0) 
+			else if (achievement == achievements.legendary && PlayerPrefs.GetInt ("legendary_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("legendary_ac", 1);
 				Report ("ACHIEVEMENT_ID_LEGENDARY");
 			} 
-			else if (my_a == achievements.level_10 && PlayerPrefs.GetInt ("level_10_ac", 0) == 0) 
+			else if (achievement == achievements.level_10 && PlayerPrefs.GetInt ("level_10_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("level_10_ac", 1);
 				Report ("ACHIEVEMENT_ID_LEVEL_10");
 			} 
-			else if (my_a == achievements.level_20 && PlayerPrefs.GetInt ("level_20_ac", 0) == 0) 
+			else if (achievement == achievements.level_20 && PlayerPrefs.GetInt ("level_20_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("level_20_ac", 1);
 				Report ("ACHIEVEMENT_ID_LEVEL_20");
 			} 
-			else if (my_a == achievements.level_30 && PlayerPrefs.GetInt ("level_30_ac", 0) == 0) 
+			else if (achievement == achievements.level_30 && PlayerPrefs.GetInt ("level_30_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("level_30_ac", 1);
 				Report ("ACHIEVEMENT_ID_LEVEL_30");
 			} 
-			else if (my_a == achievements.level_40 && PlayerPrefs.GetInt ("level_40_ac", 0) == 0) 
+			else if (achievement == achievements.level_40 && PlayerPrefs.GetInt ("level_40_ac", 0) == 0) 
 			{
 				PlayerPrefs.SetInt ("level_40_ac", 1);
 				Report ("ACHIEVEMENT_ID_LEVEL_40");
@@ -127,9 +127,9 @@ public class GooglePlayServiceScript : MonoBehaviour
 		}
 	}
 
-	private static void Report(string str)
+	private static void Report(string achievementId)
 	{
-		Social.ReportProgress(str, 100.0,
+		Social.ReportProgress(achievementId, 100.0,
 			(bool success) =>
 			{  
 			}

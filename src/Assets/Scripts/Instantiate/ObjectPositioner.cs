@@ -37,7 +37,7 @@ public class ObjectPositioner : MonoBehaviour {
 	{
 
 		int level=gameManager.GetDifficultyLevel ();
-		float mirroValue=sequenceManager.GetMirrorValue();
+		float mirrorValue=sequenceManager.GetMirrorValue();
 		PoolObjectType type=objectType[level];
 
 		if(!firstTime)
@@ -66,7 +66,7 @@ public class ObjectPositioner : MonoBehaviour {
 						newObject.transform.localScale=poolManager.GetPrefabScale(type);
 					}
 
-					float posX=randomPositionX?UnityEngine.Random.Range(randomXPositionRange.x,randomXPositionRange.y)*mirroValue:transform.position.x*mirroValue;
+					float posX=randomPositionX?UnityEngine.Random.Range(randomXPositionRange.x,randomXPositionRange.y)*mirrorValue:transform.position.x*mirrorValue;
 					float posY=randomPositionY?UnityEngine.Random.Range(randomYPositionRange.x,randomYPositionRange.y):transform.position.y;
 					float posZ=randomPositionZ?UnityEngine.Random.Range(transform.position.z,transform.position.z+randomZPositionRange):transform.position.z;
 
@@ -83,18 +83,18 @@ public class ObjectPositioner : MonoBehaviour {
 
 					if(type==PoolObjectType.MovingTrunk)
 					{
-						BackAndForthMovement bafm=newObject.GetComponent<BackAndForthMovement>();
+						BackAndForthMovement movement=newObject.GetComponent<BackAndForthMovement>();
 
-						bafm.pointA=newObject.transform.position;
-						bafm.pointB=new Vector3(pointB.x*mirroValue,pointB.y,newObject.transform.position.z+(pointB.z-pointA.z));
-						bafm.movementTime=movementTime;
+						movement.pointA=newObject.transform.position;
+						movement.pointB=new Vector3(pointB.x*mirrorValue,pointB.y,newObject.transform.position.z+(pointB.z-pointA.z));
+						movement.movementTime=movementTime;
 					}
 				}
 			}
 			if(type==PoolObjectType.BeginDetector)
 			{
-				BeginDetectorScript bds=newObject.GetComponent<BeginDetectorScript>();
-				bds.sequenceName=transform.parent.gameObject.name;
+				BeginDetectorScript beginDetector=newObject.GetComponent<BeginDetectorScript>();
+				beginDetector.sequenceName=transform.parent.gameObject.name;
 			}
 			sequenceManager.ObjectHasBeenPlaced(newObject);
 		}

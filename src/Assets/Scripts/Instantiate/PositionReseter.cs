@@ -3,14 +3,14 @@ using UnityEngine;
 public class PositionReseter : MonoBehaviour {
 
 	private float levelLength;
-	BackAndForthMovement bafm;
+	BackAndForthMovement movement;
 	private Transform ownTransform;
 
 	void Awake () {
 		GameManager gameManager=GameManager.GetInstance();
 		levelLength=gameManager.GetLevelLength();
 		gameManager.ResetPosition+=ResetPosition;
-		bafm=GetComponent<BackAndForthMovement>();
+		movement=GetComponent<BackAndForthMovement>();
 		ownTransform=transform;
 	}
 
@@ -19,8 +19,8 @@ public class PositionReseter : MonoBehaviour {
 		transform.position=new Vector3(ownTransform.position.x, ownTransform.position.y, ownTransform.position.z-levelLength);
 		if(gameObject.name=="MovingTrunk")
 		{
-			bafm.pointA=new Vector3(bafm.pointA.x, bafm.pointA.y, bafm.pointA.z-levelLength);
-			bafm.pointB=new Vector3(bafm.pointB.x, bafm.pointB.y, bafm.pointB.z-levelLength);
+			movement.pointA=new Vector3(movement.pointA.x, movement.pointA.y, movement.pointA.z-levelLength);
+			movement.pointB=new Vector3(movement.pointB.x, movement.pointB.y, movement.pointB.z-levelLength);
 		}
 	}
 }

@@ -37,15 +37,15 @@ public class SequenceManager : MonoBehaviour {
 
     }
 	
-	public void ObjectHasBeenPlaced (GameObject instanciatedObject)
+	public void ObjectHasBeenPlaced (GameObject instantiatedObject)
 	{
 		numberAnswerFromChildren++;
 
-		if(instanciatedObject!=null)
+		if(instantiatedObject!=null)
 		{
-			if(mostFarObject==null || mostFarObject.transform.position.z<instanciatedObject.transform.position.z)
+			if(mostFarObject==null || mostFarObject.transform.position.z<instantiatedObject.transform.position.z)
 			{
-				mostFarObject=instanciatedObject;
+				mostFarObject=instantiatedObject;
 			}
 		}
 	}

@@ -68,7 +68,7 @@ public class LanguageScript : MonoBehaviour
 		} 
 		else if (language == "Arabic" || language == "ChineseSimplified" || language == "ChineseTraditional" || language == "Danish" || language == "Dutch" || language == "German" || language == "Hebrew" || language == "Hindi" || language == "Indonesian" || language == "Italian" || language == "Japanese" || language == "Korean" || language == "Portuguese" || language == "Russian" || language == "Spanish" || language == "Swedish" || language == "Turkish" || language == "Norwegian" || language == "Finnish" || language == "Polish")
 		{
-			Define_Ohters();
+			Define_Others();
 		}
 		else 
 		{
@@ -323,7 +323,7 @@ public class LanguageScript : MonoBehaviour
 		common_language = interface_fr;
 	}
 
-	public void Define_Ohters()
+	public void Define_Others()
 	{
 		
 		XmlDocument xmlDoc = new XmlDocument();

@@ -54,9 +54,9 @@ public class LevelMapIconScript : MonoBehaviour
 
 	void HideGifts()
 	{
-		foreach (GameObject level in gifts) 
+		foreach (GameObject gift in gifts) 
 		{
-			level.SetActive(false);
+			gift.SetActive(false);
 		}
 	}
 }

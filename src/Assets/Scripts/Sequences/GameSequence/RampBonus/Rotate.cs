@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Rotate : MonoBehaviour {
 
-	private Transform ownTrasnform;
+	private Transform ownTransform;
 	
 	void Awake () {
-		ownTrasnform=transform;
+		ownTransform=transform;
 	}
 	
 	void Update () {
@@ -14,6 +14,6 @@ public class Rotate : MonoBehaviour {
 
 	void OnEnable ()
 	{
-		transform.rotation=new Quaternion(ownTrasnform.rotation.x, 0, ownTrasnform.rotation.z, ownTrasnform.rotation.w);
+		transform.rotation=new Quaternion(ownTransform.rotation.x, 0, ownTransform.rotation.z, ownTransform.rotation.w);
 	}	
 }
