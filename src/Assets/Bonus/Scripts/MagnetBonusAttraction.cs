@@ -27,8 +27,7 @@ public class MagnetBonusAttraction : MonoBehaviour
 		//Attraction of the bonuses when the player has activated the magnet bonus
 		if(attractedByPlayer)
 		{
-			Vector3 nextPos;
-			bool fixedUpdate=false;
+			bool lerpStartedThisFrame=false;
 			
 			//Lerping from the bonus position to the player raft position
 			if(!isLerping || playerRaft.transform.position != endPosition)
@@ -42,15 +41,14 @@ public class MagnetBonusAttraction : MonoBehaviour
 				lerpTime = Vector3.Distance(endPosition, startPosition) / attractionSpeed;
 				lerpingStartTime = Time.time;
 				isLerping = true;
-				fixedUpdate=true;
+				lerpStartedThisFrame=true;
 			}
 
 			if(isLerping)
 			{
-				float timeToUse = Time.time - lerpingStartTime + (fixedUpdate ? Time.deltaTime : 0);
+				float timeToUse = Time.time - lerpingStartTime + (lerpStartedThisFrame ? Time.deltaTime : 0);
 				float percentageComplete = timeToUse / lerpTime;
-				nextPos = Vector3.Lerp(startPosition, endPosition, percentageComplete);
-				transform.position = nextPos;
+				transform.position = Vector3.Lerp(startPosition, endPosition, percentageComplete);
 				if(percentageComplete >= 1f)
 				{
 					isLerping = false;

@@ -581,7 +581,7 @@ public class FishingScript : MonoBehaviour
         gameStartTime = Time.realtimeSinceStartup;
         myFish.SetActive(false);
         
-        switchRoom.ChangeRoom(0);
+        switchRoom.ChangeRoom((int)SwitchRoomScript.rooms.living);
     }
 
 }

@@ -26,8 +26,7 @@ public class AfterDeathBehavior : MonoBehaviour
 		animationManager = AnimationManager.GetInstance();
 		playerManager = PlayerManager.GetInstance();
 		raftRevivalManager = RaftRevivalManager.GetInstance();
-		splashParticlesOriginalPosition = new Vector3(splashParticles.transform.localPosition.x,
-			splashParticles.transform.localPosition.y,splashParticles.transform.localPosition.z);
+		splashParticlesOriginalPosition = splashParticles.transform.localPosition;
 		ownTransform = transform;
 		boxCollider.enabled = false;
 		enabled = false;

@@ -48,7 +48,7 @@ public class LaunchMiniGamesScript : MonoBehaviour
 
 		if(pandaStats.mySleep > 100)
 		{
-			switchRoom.ChangeRoom(6);
+			switchRoom.ChangeRoom((int)SwitchRoomScript.rooms.fishing);
 		}
 		else
 		{

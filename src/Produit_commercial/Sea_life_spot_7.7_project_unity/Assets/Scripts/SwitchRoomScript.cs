@@ -10,7 +10,7 @@ public class SwitchRoomScript : MonoBehaviour
 
 	void Awake()
 	{
-		ChangeRoom(0);
+		ChangeRoom((int)rooms.living);
 	}
 
 	public void ChangeRoom(int room)
