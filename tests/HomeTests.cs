@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of the home scripts (issue 5), played in the home scene as the host builds it.
+// The home scripts, played in the home scene as the host builds it.
 public class HomeTests
 {
 	private static GameSettingsScript Settings => Game.Get<GameSettingsScript>("GameSettings");

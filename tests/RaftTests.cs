@@ -8,7 +8,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 using static PoolObjectType;
 
-// The jobs of the raft scripts (issue 4), played in the raft scene as the host builds it.
+// The raft scripts, played in the raft scene as the host builds it.
 public class RaftTests
 {
 	private static PlayerManager Player => PlayerManager.GetInstance();
