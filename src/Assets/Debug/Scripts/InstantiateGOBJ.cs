@@ -114,7 +114,7 @@ public class InstantiateGOBJ : MonoBehaviour
 			newObject.name = objName + "_" + newObject.name;
 			newObject.transform.localPosition = Vector3.zero;
 			newObject.transform.localRotation = Quaternion.identity;
-			newObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			newObject.transform.localScale = Vector3.one;
 		}
 	}
 }
